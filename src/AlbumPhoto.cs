@@ -1,0 +1,42 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Loads its image lazily from disk the first time the texture is needed and keeps it until unload.
+/// </summary>
+public class AlbumPhoto {
+	ExtendedTexture2D _texture2D;
+	string fileLocation;
+
+	public AlbumPhoto(string fileLocation) {
+		this.fileLocation = fileLocation;
+	}
+
+	public ExtendedTexture2D texture2D { 
+		get {
+			if(_texture2D == null){
+				load();
+			}
+			return _texture2D;
+		}
+	}
+
+	public void load(){
+		if(_texture2D == null){
+			// The texture is created at screen size; LoadImage then resizes it to the file's own
+			// dimensions.
+			_texture2D = new ExtendedTexture2D(Screen.width,Screen.height);
+			// A missing or unreadable file throws here and leaves no texture, so the next access
+			// tries again.
+			byte[] fileData = File.ReadAllBytes(fileLocation);
+			_texture2D.pic.LoadImage(fileData);
+			_texture2D.location = fileLocation;
+		}
+	}
+
+	public void unload(){
+		// Only drops the reference; the texture memory is released whenever nothing else holds it.
+		_texture2D = null;
+	}
+}
