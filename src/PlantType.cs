@@ -1,0 +1,5 @@
+/// <summary>
+/// The plant varieties; no script names one yet.
+/// </summary>
+public enum PlantType {
+}
