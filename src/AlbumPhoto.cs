@@ -24,12 +24,12 @@ public class AlbumPhoto {
 
 	public void load(){
 		if(_texture2D == null){
-			// The texture is created at screen size; LoadImage then resizes it to the file's own
-			// dimensions.
-			_texture2D = new ExtendedTexture2D(Screen.width,Screen.height);
 			// A missing or unreadable file throws here and leaves no texture, so the next access
 			// tries again.
 			byte[] fileData = File.ReadAllBytes(fileLocation);
+			// The texture is created at screen size; LoadImage then resizes it to the file's own
+			// dimensions.
+			_texture2D = new ExtendedTexture2D(Screen.width,Screen.height);
 			_texture2D.pic.LoadImage(fileData);
 			_texture2D.location = fileLocation;
 		}
