@@ -11,13 +11,8 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 
-		/// Takes a game object and its children out of the loop and out of Find; a component leaves its object.
+		/// Takes a game object and its children out of the loop and out of Find.
 		public static void Destroy(Object obj) {
-			if (obj is Component component) {
-				component.gameObject.components.Remove(component);
-				PlayerLoop.components.Remove(component);
-				return;
-			}
 			GameObject gameObject = (GameObject)obj;
 			foreach (GameObject g in gameObject.Hierarchy()) {
 				g.destroyed = true;
