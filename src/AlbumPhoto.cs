@@ -36,7 +36,10 @@ public class AlbumPhoto {
 	}
 
 	public void unload(){
-		// Only drops the reference; the texture memory is released whenever nothing else holds it.
+		// Engine textures are not freed with their reference, so the loaded one is destroyed.
+		if(_texture2D != null){
+			Object.Destroy(_texture2D.pic);
+		}
 		_texture2D = null;
 	}
 }

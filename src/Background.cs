@@ -19,6 +19,10 @@ public class Background : MonoBehaviour {
 			}
 		}
 	}
+	void Start(){
+		// The first frame turns from the rotation at start, not from the all-zero quaternion.
+		lastRot = transform.localRotation;
+	}
 	void Update(){
 		// Quaternion.Angle has no sign, so children always turn the same way whichever way the
 		// parent turns.

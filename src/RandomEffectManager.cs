@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -25,9 +26,12 @@ public class RandomEffectManager : MonoBehaviour {
 	void Start () {
 		int _currentEvent = PlayerPrefs.GetInt("currentEvent",-1);
 
-		// The event state changes at most once per 20 minutes; a missing key defaults to the
-		// minimum date, so the first run always passes.
-		if(DateTime.Now > Convert.ToDateTime(PlayerPrefs.GetString("nextRandomEvent",System.DateTime.MinValue.ToString()))){
+		// The event state changes at most once per 20 minutes; a missing or unreadable key counts as
+		// the minimum date, so the first run always passes. The date is kept in the invariant culture,
+		// so a change of the device's region does not misread it.
+		DateTime nextRandomEvent;
+		DateTime.TryParse(PlayerPrefs.GetString("nextRandomEvent"),CultureInfo.InvariantCulture,DateTimeStyles.None,out nextRandomEvent);
+		if(DateTime.Now > nextRandomEvent){
 			// An active event is always cleared on the next roll, so two events never follow each
 			// other directly.
 			if(_currentEvent == -1){
@@ -49,7 +53,7 @@ public class RandomEffectManager : MonoBehaviour {
 				_currentEvent = -1;
 			}
 			PlayerPrefs.SetInt("currentEvent",_currentEvent);
-			PlayerPrefs.SetString("nextRandomEvent",DateTime.Now.AddMinutes(20).ToString());
+			PlayerPrefs.SetString("nextRandomEvent",DateTime.Now.AddMinutes(20).ToString(CultureInfo.InvariantCulture));
 		}
 		// Exactly the chosen effect is shown; -1 hides them all.
 		for(int i = 0; i < effects.Length; i++){

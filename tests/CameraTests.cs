@@ -170,9 +170,12 @@ public class CameraTests : EngineTest {
 		Transform child = new GameObject("Cloud").transform;
 		child.parent = background.transform;
 		child.localRotation = Quaternion.AngleAxis(40, Vector3.up);
+		background.transform.localRotation = Quaternion.AngleAxis(10, Vector3.up);
 		frames();
+		// The first frame has no earlier rotation to turn from.
+		Assert.True(Quaternion.Angle(child.localRotation, Quaternion.AngleAxis(40, Vector3.up)) < 0.1f);
 		Quaternion before = child.localRotation;
-		background.transform.localRotation = Quaternion.AngleAxis(30, Vector3.up);
+		background.transform.localRotation = Quaternion.AngleAxis(40, Vector3.up);
 		frames();
 		Assert.True(Quaternion.Angle(child.localRotation, before * Quaternion.AngleAxis(30, Vector3.forward)) < 0.1f);
 		Assert.True(child.rotation * Vector3.forward == background.transform.rotation * (before * Vector3.forward));

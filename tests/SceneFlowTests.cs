@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -164,7 +165,7 @@ public class SceneFlowTests : EngineTest {
 	[InlineData(-1, -1)]
 	[InlineData(1, 1)]
 	public void Random_effect_clears_once_its_20_minutes_are_over(int minutesLeft, int expectedEvent) {
-		string next = DateTime.Now.AddMinutes(minutesLeft).ToString();
+		string next = DateTime.Now.AddMinutes(minutesLeft).ToString(CultureInfo.InvariantCulture);
 		PlayerPrefs.SetInt("currentEvent", 1);
 		PlayerPrefs.SetString("nextRandomEvent", next);
 		RandomEffectManager manager = add<RandomEffectManager>();

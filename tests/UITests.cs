@@ -17,6 +17,7 @@ public class UITests : EngineTest {
 		File.Delete(file);
 		Assert.Same(texture, photo.texture2D);
 		photo.unload();
+		Assert.True(texture.pic == null);
 		Assert.Throws<FileNotFoundException>(() => photo.texture2D);
 	}
 

@@ -8,12 +8,20 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine {
+#pragma warning disable CS0660, CS0661
 	public class Object {
 		public string name;
+		internal bool destroyed;
 
-		/// Takes a game object and its children out of the loop and out of Find.
+		/// As in the engine, a destroyed object compares equal to null.
+		public static bool operator ==(Object a, Object b) => a is null || b is null ? (a is null || a.destroyed) && (b is null || b.destroyed) : ReferenceEquals(a, b);
+		public static bool operator !=(Object a, Object b) => !(a == b);
+
+		/// Takes a game object and its children out of the loop and out of Find; any other object, such as a texture, is only marked destroyed.
 		public static void Destroy(Object obj) {
-			GameObject gameObject = (GameObject)obj;
+			obj.destroyed = true;
+			if (!(obj is GameObject gameObject))
+				return;
 			foreach (GameObject g in gameObject.Hierarchy()) {
 				g.destroyed = true;
 				PlayerLoop.objects.Remove(g);
@@ -36,10 +44,11 @@ namespace UnityEngine {
 			return null;
 		}
 	}
+#pragma warning restore CS0660, CS0661
 
 	public sealed class GameObject : Object {
 		internal readonly List<Component> components = new List<Component>();
-		internal bool kept, destroyed;
+		internal bool kept;
 		bool active = true;
 
 		public Transform transform { get; private set; }
