@@ -14,7 +14,7 @@ public class Background : MonoBehaviour {
 		// Children are gathered once per enable; children added later do not turn.
 		bgElements = new List<Transform>();
 		foreach(Transform t in GetComponentsInChildren<Transform>()){
-			if(t != base.transform){
+			if(t != transform){
 				bgElements.Add(t);
 			}
 		}
